@@ -13,7 +13,7 @@ public class CleaningPanel : BasePanel
 		GoogleAnalytics.LogScreenView("Cleaning Screen");
 		
 		// Returning players see the Next button at once and a main-menu ad after 3 s.
-		// First-session players get neither.
+		// First-session players get neither; they get Next once the last trash item is cleared.
 		if(AdvertisementManager.Instance.firstSessionPlayed)
 		{
 			nextBtn.SetActive(true);
@@ -26,6 +26,20 @@ public class CleaningPanel : BasePanel
 		AdvertisementManager.Instance.ShowAd(eAdsLoop.MAINMENU);
 	}
 
+
+	/// <summary>
+	/// Called by each trash item's button as the player clears it.
+	/// </summary>
+	public void OnTrashItemClicked(GameObject trashItem)
+	{
+		Singleton<SoundManager>.Instance.PlayTrashSound();
+		trashItem.SetActive(false);
+		Singleton<GameManager>.Instance.trashItemNumber--;
+		if(Singleton<GameManager>.Instance.trashItemNumber == 0)
+		{
+			nextBtn.SetActive(true);
+		}
+	}
 
 	public void NextButtonclick()
 	{
