@@ -117,12 +117,19 @@ public static class Round
 		Engine.Step(Hand.Frame);
 		while (!growing.nextButton.activeSelf)
 		{
-			int i = Array.FindIndex(growing.tableItems, t => t.activeInHierarchy && t.GetComponent<UIDragObject>().enabled);
-			if (i < 0) throw new InvalidOperationException("no tool can be dragged");
-			Console.WriteLine(growing.tableItems[i].name + " over " + targets[i]);
-			UseTool(growing.tableItems[i], Hand.FindWithTag(growing, targets[i]));
+			GameObject tool = Array.Find(growing.tableItems, t => t.activeInHierarchy && t.GetComponent<UIDragObject>().enabled);
+			if (tool == null) throw new InvalidOperationException("no tool can be dragged");
+			GameObject target = TargetOf(growing, tool);
+			Console.WriteLine(tool.name + " over " + target.tag);
+			UseTool(tool, target);
 		}
 		growing.OnNextButtonClick();
+	}
+
+	/// <summary>What the tool works on: a hole, a seed, a bud or a flower, found by its tag.</summary>
+	public static GameObject TargetOf(GrowingScene growing, GameObject tool)
+	{
+		return Hand.FindWithTag(growing, targets[Array.IndexOf(growing.tableItems, tool)]);
 	}
 
 	/// <summary>Presses the tool, holds it over the target until it is done, lets go and waits for the hand-over.</summary>
