@@ -115,7 +115,7 @@ public static class Round
 		Say("Growing: each tool in turn, held over its target");
 		GrowingScene growing = Open<GrowingScene>();
 		Engine.Step(Hand.Frame);
-		while (!growing.nextButton.activeSelf)
+		for (int tools = 0; tools < 12 && !growing.nextButton.activeSelf; tools++)
 		{
 			GameObject tool = Array.Find(growing.tableItems, t => t.activeInHierarchy && t.GetComponent<UIDragObject>().enabled);
 			if (tool == null) throw new InvalidOperationException("no tool can be dragged");
@@ -132,13 +132,16 @@ public static class Round
 		return Hand.FindWithTag(growing, targets[Array.IndexOf(growing.tableItems, tool)]);
 	}
 
-	/// <summary>Presses the tool, holds it over the target until it is done, lets go and waits for the hand-over.</summary>
+	/// <summary>
+	/// Presses the tool, holds it over the target until it is done (some 200 physics steps), lets go and
+	/// waits for the hand-over.
+	/// </summary>
 	public static void UseTool(GameObject tool, GameObject target)
 	{
 		Hand.Press(tool);
 		Hand.DragOnto(tool, target);
 		GameObject head = tool.transform.GetChild(0).gameObject;
-		while (Hand.Touch("OnTriggerStay", head, target)) Engine.Step(Hand.Frame);
+		for (int i = 0; i < 400 && Hand.Touch("OnTriggerStay", head, target); i++) Engine.Step(Hand.Frame);
 		Hand.Release(tool);
 		Hand.Wait(1.1f);
 	}

@@ -18,7 +18,7 @@ public class GrowingTests : GameTest
 	static string[] Play(GrowingScene growing)
 	{
 		List<string> order = new List<string>();
-		while (!growing.nextButton.activeSelf)
+		for (int i = 0; i < 12 && !growing.nextButton.activeSelf; i++)
 		{
 			GameObject tool = Assert.Single(growing.tableItems, t => t.activeInHierarchy && t.GetComponent<UIDragObject>().enabled);
 			order.Add(tool.name);
@@ -80,7 +80,7 @@ public class GrowingTests : GameTest
 		Hand.Press(cloud);
 		Assert.Equal(0.5f, bar.value, 3);
 		int steps = 0;
-		while (Hand.Touch("OnTriggerStay", rain.gameObject, hole)) steps++;
+		while (steps < 400 && Hand.Touch("OnTriggerStay", rain.gameObject, hole)) steps++;
 		Assert.InRange(steps, 100, 102);
 		Assert.False(bar.transform.parent.gameObject.activeSelf);
 		Hand.Wait(0.8f);
