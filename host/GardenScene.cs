@@ -230,17 +230,16 @@ public static class GardenScene
 		return sack;
 	}
 
-	/// <summary>The garden that the growing, makeover and final screens show.</summary>
+	/// <summary>The garden that the growing, makeover and final screens show, set on the screen's script.</summary>
 	public class Garden
 	{
-		public UITexture grass;
 		public GameObject[] bushes = new GameObject[3];
-		public UITexture[] bushTextures = new UITexture[3], pots = new UITexture[3], flowers = new UITexture[3], items = new UITexture[3];
+		public UITexture[] bushTextures = new UITexture[3], pots = new UITexture[3], flowers = new UITexture[3];
 
-		public Garden(Transform panel, float bloom)
+		public Garden(Component screen, float bloom)
 		{
-			Transform root = Make("Garden", panel, 0f, 0f).transform;
-			grass = Texture("Grass", root, 0f, 0f);
+			Transform root = Make("Garden", screen.transform, 0f, 0f).transform;
+			UITexture grass = Texture("Grass", root, 0f, 0f);
 			for (int i = 0; i < 3; i++)
 			{
 				bushes[i] = Make("Bush" + (i + 1), root, 0.6f * i - 0.9f, 0.2f, false);
@@ -251,7 +250,14 @@ public static class GardenScene
 				flowers[i] = Texture("Flower" + (i + 1), pots[i].transform, 0f, 0.2f, bloom, bloom == 0f ? "flower" + (i + 1) : null);
 			}
 			string[] names = { "Fence", "Pathway", "Table" };
+			UITexture[] items = new UITexture[3];
 			for (int i = 0; i < 3; i++) items[i] = Texture(names[i], root, 0.6f * i - 0.6f, 0.7f);
+			Set(screen, "grassTexture", grass);
+			for (int i = 0; i < 3; i++) Set(screen, "bush" + (i + 1), bushes[i]);
+			Set(screen, "bushesTexture", bushTextures);
+			Set(screen, "pots", pots);
+			Set(screen, "flowers", flowers);
+			Set(screen, "gardenItems", items);
 		}
 	}
 
@@ -259,14 +265,7 @@ public static class GardenScene
 	{
 		GameObject panel = Prefab(GameNavigationController.GameState.GrowingScene);
 		GrowingScene growing = panel.AddComponent<GrowingScene>();
-		Garden garden = new Garden(panel.transform, 0f);
-		growing.grassTexture = garden.grass;
-		growing.bush1 = garden.bushes[0];
-		growing.bush2 = garden.bushes[1];
-		growing.bush3 = garden.bushes[2];
-		growing.bushesTexture = garden.bushTextures;
-		growing.pots = garden.pots;
-		growing.flowers = garden.flowers;
+		Garden garden = new Garden(growing, 0f);
 		growing.flowerBuds = new UITexture[3];
 		UITexture[] seeds = new UITexture[3];
 		for (int i = 0; i < 3; i++)
@@ -328,15 +327,7 @@ public static class GardenScene
 	{
 		GameObject panel = Prefab(GameNavigationController.GameState.MakeOverScene);
 		MakeOverPanel makeOver = panel.AddComponent<MakeOverPanel>();
-		Garden garden = new Garden(panel.transform, 1f);
-		makeOver.grassTexture = garden.grass;
-		makeOver.bush1 = garden.bushes[0];
-		makeOver.bush2 = garden.bushes[1];
-		makeOver.bush3 = garden.bushes[2];
-		makeOver.bushesTexture = garden.bushTextures;
-		makeOver.pots = garden.pots;
-		makeOver.flowers = garden.flowers;
-		makeOver.gardenItems = garden.items;
+		Garden garden = new Garden(makeOver, 1f);
 		foreach (GameObject bush in garden.bushes) bush.AddComponent<BoxCollider>();
 		foreach (GameObject bush in garden.bushes) bush.AddComponent<UIDragObject>();
 		makeOver.subscrollViewbg = Make("SubScrollViewBg", panel.transform, 0f, -0.7f, false);
@@ -349,15 +340,6 @@ public static class GardenScene
 	static void Final()
 	{
 		GameObject panel = Prefab(GameNavigationController.GameState.FinalScene);
-		FinalPanelScript final = panel.AddComponent<FinalPanelScript>();
-		Garden garden = new Garden(panel.transform, 1f);
-		final.grassTexture = garden.grass;
-		final.bush1 = garden.bushes[0];
-		final.bush2 = garden.bushes[1];
-		final.bush3 = garden.bushes[2];
-		final.bushesTexture = garden.bushTextures;
-		final.pots = garden.pots;
-		final.flowers = garden.flowers;
-		final.gardenItems = garden.items;
+		new Garden(panel.AddComponent<FinalPanelScript>(), 1f);
 	}
 }
