@@ -39,7 +39,7 @@ public class SeedingTests : GameTest
 	}
 
 	[Fact]
-	public void BushesAndFlowersFillTheirSlotsInOrderAndNextWaitsForGrassABushAndAFlower()
+	public void BushesAndFlowersFillTheirThreeSlotsInOrderAndNextWaitsForGrassABushAndAFlower()
 	{
 		SeegdingPanel seeding = OpenSeeding();
 		seeding.grassItemClicked(Cell(seeding, "grass1"));
@@ -57,7 +57,12 @@ public class SeedingTests : GameTest
 		Assert.Equal("flower2flower2", seeding.pot1.GetComponent<UITexture>().mainTexture.name);
 		Assert.True(seeding.flowerSack1.activeSelf);
 		Assert.False(seeding.pot2.activeSelf);
-		Assert.Equal(1, game.numberOfFlowers);
+		seeding.flowerClicked(Cell(seeding, "flower1"));
+		seeding.flowerClicked(Cell(seeding, "flower2"));
+		Assert.Equal(new[] { "flower2flower2", "flower1flower1", "flower2flower2" }, new[] { game.flower1Name, game.flower2Name, game.flower3Name });
+		Assert.Equal("flower2flower2", seeding.pot3.GetComponent<UITexture>().mainTexture.name);
+		Assert.True(seeding.flowerSack3.activeSelf && seeding.pot2.activeSelf);
+		Assert.Equal(3, game.numberOfFlowers);
 		Assert.All(seeding.bushesInGrid, c => Assert.False(c.GetComponent<BoxCollider>().enabled));
 		Hand.Wait(1.1f);
 		Assert.False(seeding.subScrollViewPanel.activeSelf);
