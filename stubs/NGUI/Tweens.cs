@@ -50,13 +50,11 @@ public class TweenRotation : UITweener
 public class TweenAlpha : UITweener
 {
 	public float from = 1f, to = 1f;
-	public float value;
 
 	protected override void Sample(float f)
 	{
-		value = from + (to - from) * f;
 		UITexture widget = GetComponent<UITexture>();
-		if (widget != null) widget.alpha = value;
+		if (widget != null) widget.alpha = from + (to - from) * f;
 	}
 }
 

@@ -33,15 +33,11 @@ public class UIProgressBar : MonoBehaviour
 	}
 }
 
-/// <summary>Moves its target along with the pointer while the host drags it (NGUI's OnDrag).</summary>
+/// <summary>Moves its object along with the pointer while the host drags it (NGUI's OnDrag).</summary>
 public class UIDragObject : MonoBehaviour
 {
-	public Transform target;
-
 	void OnDrag(Vector3 worldDelta)
 	{
-		if (!enabled) return;
-		Transform moved = target != null ? target : transform;
-		moved.position = moved.position + worldDelta;
+		if (enabled) transform.position = transform.position + worldDelta;
 	}
 }

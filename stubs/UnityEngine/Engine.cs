@@ -33,7 +33,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt * Time.timeScale;
 			now += Time.deltaTime;
-			Time.time = (float)now;
 			List<MonoBehaviour> waiting;
 			while ((waiting = Running(b => !b.started)).Count > 0)
 			{
@@ -65,7 +64,7 @@ namespace UnityEngine
 			invokes.Clear();
 			doomed.Clear();
 			now = 0;
-			Time.time = Time.deltaTime = 0f;
+			Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			AudioListener.volume = 1f;
 			Input.mousePosition = new Vector3();
