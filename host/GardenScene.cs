@@ -34,6 +34,9 @@ public static class GardenScene
 		GameObject camera = Make("Camera", ui.transform, 0f, 0f);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 1f;
+		UIViewport viewport = Make("Viewport Camera", ui.transform, 0f, 0f).AddComponent<UIViewport>();
+		viewport.topLeft = Make("TopLeft", ui.transform, -1f, 0.5f).transform;
+		viewport.bottomRight = Make("BottomRight", ui.transform, 1f, -0.5f).transform;
 		panels = new GameObject[11];
 		MainMenu();
 		Prefab(GameNavigationController.GameState.PrivacyPolicy).AddComponent<PrivacyPolicyPanel>();

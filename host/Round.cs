@@ -62,6 +62,7 @@ public static class Round
 		FingerContainer finger = Object.FindObjectOfType<FingerContainer>();
 		foreach (Transform hole in Hand.Find(digging, "Holes").transform)
 		{
+			if (hole.name == "Hole9") Pause(finger);
 			MoveFinger(finger, hole.gameObject);
 			if (Hand.Touch("OnTriggerEnter", finger.gameObject, hole.gameObject)) digging.OnDigged(hole.gameObject);
 		}
@@ -69,6 +70,17 @@ public static class Round
 		MoveFinger(finger, finger.nextButton);
 		Hand.Touch("OnTriggerEnter", finger.gameObject, finger.nextButton);
 		digging.NextButtonclick();
+	}
+
+	/// <summary>The game paused for a second while the pointer moves: the finger waits.</summary>
+	static void Pause(FingerContainer finger)
+	{
+		Vector3 before = finger.transform.position;
+		GameManager.Instance.PauseGame();
+		Hand.PointAt(new Vector3(0f, 0.9f, 0f));
+		Hand.Wait(1f);
+		Console.WriteLine("Paused for 1 s; the finger moved " + Vector3.Distance(before, finger.transform.position));
+		GameManager.Instance.UnPauseGame();
 	}
 
 	/// <summary>Points at the target and waits until the finger, which trails the pointer, is on it.</summary>

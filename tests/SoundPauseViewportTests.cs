@@ -73,15 +73,12 @@ public class SoundPauseViewportTests : GameTest
 		try
 		{
 			Camera source = Camera.main;
-			GameObject view = new GameObject("Viewport");
-			UIViewport viewport = view.AddComponent<UIViewport>();
-			viewport.topLeft = new GameObject("TopLeft").transform;
-			viewport.bottomRight = new GameObject("BottomRight").transform;
+			UIViewport viewport = Object.FindObjectOfType<UIViewport>();
 			viewport.topLeft.position = source.ScreenToWorldPoint(new Vector3(100f, 600f, 0f));
 			viewport.bottomRight.position = source.ScreenToWorldPoint(new Vector3(500f, 200f, 0f));
 			viewport.fullSize = 2f;
 			Engine.Step(Hand.Frame);
-			Camera camera = view.GetComponent<Camera>();
+			Camera camera = viewport.GetComponent<Camera>();
 			Assert.Equal(0.1f, camera.rect.x, 4);
 			Assert.Equal(0.25f, camera.rect.y, 4);
 			Assert.Equal(0.4f, camera.rect.width, 4);
