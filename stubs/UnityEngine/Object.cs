@@ -36,8 +36,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
