@@ -53,20 +53,20 @@ public static class Hand
 	/// <summary>The object of that name under root, or null.</summary>
 	public static GameObject Find(Component root, string name)
 	{
-		foreach (Transform child in root.transform)
-		{
-			GameObject found = child.name == name ? child.gameObject : Find(child, name);
-			if (found != null) return found;
-		}
-		return null;
+		return Search(root, t => t.name == name);
 	}
 
 	/// <summary>The first object under root that carries the tag, or null.</summary>
 	public static GameObject FindWithTag(Component root, string tag)
 	{
+		return Search(root, t => t.tag == tag);
+	}
+
+	static GameObject Search(Component root, Func<Transform, bool> match)
+	{
 		foreach (Transform child in root.transform)
 		{
-			GameObject found = child.tag == tag ? child.gameObject : FindWithTag(child, tag);
+			GameObject found = match(child) ? child.gameObject : Search(child, match);
 			if (found != null) return found;
 		}
 		return null;
