@@ -12,13 +12,11 @@ public class SeedingTests : GameTest
 		return Round.Open<SeegdingPanel>();
 	}
 
-	static GameObject Cell(SeegdingPanel seeding, string name) { return Hand.Find(seeding, name); }
-
 	[Fact]
 	public void ACategoryOpensItsGridAlone()
 	{
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.OnTableItemCLick(Cell(seeding, "2"));
+		seeding.OnTableItemCLick(Hand.Find(seeding, "2"));
 		Assert.True(seeding.subScrollViewPanel.activeSelf);
 		Assert.Equal(new[] { false, false, true }, seeding.subScrollViews.Select(v => v.activeSelf));
 	}
@@ -28,12 +26,12 @@ public class SeedingTests : GameTest
 	{
 		SeegdingPanel seeding = OpenSeeding();
 		Assert.False(seeding.bushesMainbutton.GetComponent<BoxCollider>().enabled);
-		seeding.grassItemClicked(Cell(seeding, "grass2"));
+		seeding.grassItemClicked(Hand.Find(seeding, "grass2"));
 		Assert.Equal("grass22", GameManager.Instance.grassName);
 		Assert.Equal("grass22", seeding.grassTexture.mainTexture.name);
 		Assert.False(seeding.diggedTexture.activeSelf);
 		Assert.True(seeding.bushesMainbutton.GetComponent<BoxCollider>().enabled);
-		seeding.grassItemClicked(Cell(seeding, "bin"));
+		seeding.grassItemClicked(Hand.Find(seeding, "bin"));
 		Assert.Null(GameManager.Instance.grassName);
 		Assert.True(seeding.grassTexture.mainTexture == null);
 	}
@@ -42,12 +40,12 @@ public class SeedingTests : GameTest
 	public void BushesAndFlowersFillTheirThreeSlotsInOrderAndNextWaitsForGrassABushAndAFlower()
 	{
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.grassItemClicked(Cell(seeding, "grass1"));
-		seeding.bushes1Clicked(Cell(seeding, "bushes2"));
+		seeding.grassItemClicked(Hand.Find(seeding, "grass1"));
+		seeding.bushes1Clicked(Hand.Find(seeding, "bushes2"));
 		Assert.False(seeding.nextButton.activeSelf);
-		seeding.bushes1Clicked(Cell(seeding, "bushes1"));
-		seeding.bushes1Clicked(Cell(seeding, "bushes2"));
-		seeding.flowerClicked(Cell(seeding, "flower2"));
+		seeding.bushes1Clicked(Hand.Find(seeding, "bushes1"));
+		seeding.bushes1Clicked(Hand.Find(seeding, "bushes2"));
+		seeding.flowerClicked(Hand.Find(seeding, "flower2"));
 		Assert.True(seeding.nextButton.activeSelf);
 		GameManager game = GameManager.Instance;
 		Assert.Equal(new[] { "bushes2bushes2", "bushes1bushes1", "bushes2bushes2" }, new[] { game.bush1Name, game.bush2Name, game.bush3Name });
@@ -57,8 +55,8 @@ public class SeedingTests : GameTest
 		Assert.Equal("flower2flower2", seeding.pot1.GetComponent<UITexture>().mainTexture.name);
 		Assert.True(seeding.flowerSack1.activeSelf);
 		Assert.False(seeding.pot2.activeSelf);
-		seeding.flowerClicked(Cell(seeding, "flower1"));
-		seeding.flowerClicked(Cell(seeding, "flower2"));
+		seeding.flowerClicked(Hand.Find(seeding, "flower1"));
+		seeding.flowerClicked(Hand.Find(seeding, "flower2"));
 		Assert.Equal(new[] { "flower2flower2", "flower1flower1", "flower2flower2" }, new[] { game.flower1Name, game.flower2Name, game.flower3Name });
 		Assert.Equal("flower2flower2", seeding.pot3.GetComponent<UITexture>().mainTexture.name);
 		Assert.True(seeding.flowerSack3.activeSelf && seeding.pot2.activeSelf);
@@ -74,8 +72,8 @@ public class SeedingTests : GameTest
 	public void ASackDragsAfterOneSecondThenPoursFillsTheBarReturnsAndReopensTheGrids()
 	{
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.grassItemClicked(Cell(seeding, "grass1"));
-		seeding.bushes1Clicked(Cell(seeding, "bushes1"));
+		seeding.grassItemClicked(Hand.Find(seeding, "grass1"));
+		seeding.bushes1Clicked(Hand.Find(seeding, "bushes1"));
 		GameObject sack = seeding.sack1, place = sack.GetComponent<SpreadSeedSack1>().sackPlacement;
 		Hand.Wait(0.5f);
 		Hand.Press(sack);
@@ -105,7 +103,7 @@ public class SeedingTests : GameTest
 	public void ALockedItemOffersTheVideoAndCancelLeavesItLocked()
 	{
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.flowerClicked(Cell(seeding, "flower3"));
+		seeding.flowerClicked(Hand.Find(seeding, "flower3"));
 		WatchVideoPopup popup = Round.Open<WatchVideoPopup>();
 		Assert.False(seeding.gameObject.activeSelf);
 		Assert.Null(GameManager.Instance.flower1Name);
@@ -113,14 +111,14 @@ public class SeedingTests : GameTest
 		Engine.Step(Hand.Frame);
 		Assert.True(seeding.gameObject.activeSelf);
 		Assert.True(GameManager.Instance.flowersDictionary["flower3"].ValidateItem());
-		Assert.True(Cell(seeding, "flower3").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(Hand.Find(seeding, "flower3").transform.GetChild(0).gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void AWatchedVideoUnlocksTheWholeCategoryAndItsGridShowsSo()
 	{
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.grassItemClicked(Cell(seeding, "grass3"));
+		seeding.grassItemClicked(Hand.Find(seeding, "grass3"));
 		Round.Open<WatchVideoPopup>().OnWatchVideoButtonClicked();
 		Assert.Contains("rewarded video", Printed());
 		Engine.Step(Hand.Frame);
@@ -128,9 +126,9 @@ public class SeedingTests : GameTest
 		Assert.Equal("True", PlayerPrefs.GetString("grass3_grass3"));
 		Assert.False(GameManager.Instance.grassDictionary["grass3"].ValidateItem());
 		Assert.True(GameManager.Instance.bushesDictionary["bushes3"].ValidateItem());
-		Assert.False(Cell(seeding, "grass3").transform.GetChild(0).gameObject.activeSelf);
-		Assert.True(Cell(seeding, "bushes3").transform.GetChild(0).gameObject.activeSelf);
-		seeding.grassItemClicked(Cell(seeding, "grass3"));
+		Assert.False(Hand.Find(seeding, "grass3").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(Hand.Find(seeding, "bushes3").transform.GetChild(0).gameObject.activeSelf);
+		seeding.grassItemClicked(Hand.Find(seeding, "grass3"));
 		Assert.Equal("grass33", GameManager.Instance.grassName);
 	}
 
@@ -139,7 +137,7 @@ public class SeedingTests : GameTest
 	{
 		Chartboost.hasAds = false;
 		SeegdingPanel seeding = OpenSeeding();
-		seeding.bushes1Clicked(Cell(seeding, "bushes3"));
+		seeding.bushes1Clicked(Hand.Find(seeding, "bushes3"));
 		Round.Open<WatchVideoPopup>().OnWatchVideoButtonClicked();
 		Round.Open<TryLaterVideoPopup>().OnOKButtonClicked();
 		Engine.Step(Hand.Frame);

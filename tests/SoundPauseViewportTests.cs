@@ -46,9 +46,9 @@ public class SoundPauseViewportTests : GameTest
 	public void PauseStopsTimersAndMotionAndUnpauseStartsThemAgain()
 	{
 		AdvertisementManager.Instance.firstSessionPlayed = true;
-		GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.CleaningScene);
+		Push(GameNavigationController.GameState.CleaningScene);
 		Round.Open<CleaningPanel>();
-		GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.DigingScene);
+		Push(GameNavigationController.GameState.DigingScene);
 		Round.Open<DiggingPanel>();
 		FingerContainer finger = Object.FindObjectOfType<FingerContainer>();
 		GameManager.Instance.PauseGame();
