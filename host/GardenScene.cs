@@ -331,8 +331,11 @@ public static class GardenScene
 		GameObject panel = Prefab(GameNavigationController.GameState.MakeOverScene);
 		MakeOverPanel makeOver = panel.AddComponent<MakeOverPanel>();
 		Garden garden = new Garden(makeOver, 1f);
-		foreach (GameObject bush in garden.bushes) bush.AddComponent<BoxCollider>();
-		foreach (GameObject bush in garden.bushes) bush.AddComponent<UIDragObject>();
+		foreach (GameObject bush in garden.bushes)
+		{
+			bush.AddComponent<BoxCollider>();
+			bush.AddComponent<UIDragObject>();
+		}
 		makeOver.subscrollViewbg = Make("SubScrollViewBg", panel.transform, 0f, -0.7f, false);
 		makeOver.subScrollViews = ScrollViews(panel.transform);
 		makeOver.fenceInGrid = Grid(makeOver.subScrollViews, 0, "fence", true);
