@@ -63,10 +63,12 @@ public class SoundManager : Singleton<SoundManager>
 		if(!isSound)
 		{
 			GetComponent<AudioSource>().mute = true;
+			inGameLoopAudioSource.mute = true;
 		}
 		else
 		{	
 			GetComponent<AudioSource>().mute = false;
+			inGameLoopAudioSource.mute = false;
 		}
 	    // The background methods only assign a clip. Playback starts below, and only if the source
 	    // is not already playing.
@@ -244,17 +246,19 @@ public class SoundManager : Singleton<SoundManager>
 	}
 	
 	/// <summary>
-	/// This mutes the main source and records the state in isSound for the next Start.
+	/// This mutes the main source and the tool loop and records the state in isSound for the next Start.
 	/// </summary>
 	public void PlayMuteSound()
 	{
 		isSound = false;
 		GetComponent<AudioSource>().mute = true;
+		inGameLoopAudioSource.mute = true;
 	}
 	
 	public void PlayUnMuteSound()
 	{
 		isSound = true;
 		GetComponent<AudioSource>().mute = false;
+		inGameLoopAudioSource.mute = false;
 	}
 }

@@ -24,22 +24,28 @@ public class SoundPauseViewportTests : GameTest
 	}
 
 	[Fact]
-	public void MuteAndUnmuteKeepIsSoundAndAMutedManagerStartsMuted()
+	public void MuteAndUnmuteKeepIsSoundAndReachTheToolLoopAndAMutedManagerStartsMuted()
 	{
 		SoundManager sound = SoundManager.Instance;
 		sound.PlayMuteSound();
+		sound.PlayRainingSound();
 		Assert.False(sound.isSound);
 		Assert.True(sound.GetComponent<AudioSource>().mute);
+		Assert.Contains("plays rainingSound (muted)", Printed());
 		sound.PlayUnMuteSound();
 		Assert.True(sound.isSound);
 		Assert.False(sound.GetComponent<AudioSource>().mute);
+		Assert.False(sound.inGameLoopAudioSource.mute);
 
 		GameObject other = new GameObject("Sound");
 		other.SetActive(false);
-		other.AddComponent<SoundManager>().isSound = false;
+		SoundManager muted = other.AddComponent<SoundManager>();
+		muted.isSound = false;
+		muted.inGameLoopAudioSource = other.AddComponent<AudioSource>();
 		other.SetActive(true);
 		Engine.Step(Hand.Frame);
 		Assert.True(other.GetComponent<AudioSource>().mute);
+		Assert.True(muted.inGameLoopAudioSource.mute);
 	}
 
 	[Fact]
