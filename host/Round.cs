@@ -119,7 +119,7 @@ public static class Round
 		Hand.DragOnto(sack, place);
 		Hand.Touch("OnTriggerEnter", sack, place);
 		Hand.Release(sack);
-		Hand.Wait(5.2f);
+		Hand.Wait(6.6f);
 	}
 
 	public static void Grow()

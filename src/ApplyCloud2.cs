@@ -68,7 +68,6 @@ public class ApplyCloud2 : MonoBehaviour {
 			// Each physics step adds 0.005, so about 200 steps fade the hole from alpha 1 to 0
 			// while the seed rises by the same amount.
 			progressBar.gameObject.GetComponent<UIProgressBar>().value += 0.005f;
-			transform.parent.localScale = new Vector3(1f,1f,1f);
 			other.gameObject.GetComponent<UITexture>().alpha -= 0.005f;
 			seed.alpha += 0.005f;
 			// The finish block runs once, because the hole's collider is disabled inside it and no
@@ -77,6 +76,7 @@ public class ApplyCloud2 : MonoBehaviour {
 			{
 				Singleton<SoundManager>.Instance.StopInGameLoop();
 				progressBar.transform.parent.gameObject.SetActive(false);
+				transform.parent.localScale = new Vector3(1f,1f,1f);
 				particle.emit = false;
 				gesture.SetActive(false);
 				toolDone = true;

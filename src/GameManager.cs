@@ -68,8 +68,8 @@ public class GameManager : Singleton<GameManager> {
 		{
 			DontDestroyOnLoad(this.gameObject);
 		}
-		// Goes through the Singleton instance, which may be a different object from this one.
-		Singleton<GameManager>.Instance.isSoundPaused = false;
+		// Only this copy's flag, so a duplicate leaves the surviving manager's setting alone.
+		isSoundPaused = false;
 
 
 		grassDictionary = DataProvider.GetGrassDictionary ();

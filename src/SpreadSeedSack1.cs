@@ -87,11 +87,11 @@ public class SpreadSeedSack1 : MonoBehaviour {
 
 	void SendFlourBack(){
 		GetComponent<ToolController> ().enabled = false;
-		// Slides 5 units to the right over 1.5 s, but ActiveNext deactivates this object 0.1 s
-		// later.
+		// Slides 5 units to the right over 1.5 s; ActiveNext deactivates this object once the slide
+		// is done.
 		Vector3 endPosition= new Vector3 (transform.position.x + 5f,transform.position.y,0);
 		TweenPosition.Begin(gameObject,1.5f,endPosition,true);	
-		Invoke ("ActiveNext", 0.1f);
+		Invoke ("ActiveNext", 1.5f);
 	}
 	void ActiveNext(){
 		EmitShineParticles.Instance.EmitTheParticles ();

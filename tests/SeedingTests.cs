@@ -90,7 +90,7 @@ public class SeedingTests : GameTest
 		Hand.Wait(2.9f);
 		Assert.True(bar.value > 0.99f);
 		Assert.Contains("plays seedAddingSound", Printed());
-		Hand.Wait(1.5f);
+		Hand.Wait(2.9f);
 		Assert.False(bar.transform.parent.gameObject.activeSelf);
 		Assert.False(sack.activeSelf);
 		Assert.All(seeding.bushesInGrid, c => Assert.True(c.GetComponent<BoxCollider>().enabled));
