@@ -89,14 +89,14 @@ public class ApplyCloud4 : MonoBehaviour {
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,tempPosition,true);
 				EmitShineParticles.Instance.EmitTheParticles();
 				// The method name string must match the method below.
-				Invoke("DeActivateCloud3",1f);
+				Invoke("DeActivateCloud4",1f);
 				
 			}
 			
 		}
 	}
 	
-	void DeActivateCloud3()
+	void DeActivateCloud4()
 	{
 		// Shows the next cloud before hiding this tool.
 		cloud5.SetActive(true);

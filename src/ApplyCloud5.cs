@@ -89,14 +89,14 @@ public class ApplyCloud5 : MonoBehaviour {
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,tempPosition,true);
 				EmitShineParticles.Instance.EmitTheParticles();
 				// Delayed 1 second so the 0.7 second tween to the resting spot finishes first.
-				Invoke("DeActivateCloud3",1f);
+				Invoke("DeActivateCloud5",1f);
 				
 			}
 			
 		}
 	}
 	
-	void DeActivateCloud3()
+	void DeActivateCloud5()
 	{
 		cloud6.SetActive(true);
 		transform.parent.gameObject.SetActive(false);

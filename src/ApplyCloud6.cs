@@ -88,7 +88,7 @@ public class ApplyCloud6 : MonoBehaviour {
 				EmitShineParticles.Instance.EmitTheParticles();
 				// The 1 second delay lets the 0.7 second move finish before the next item is
 				// enabled.
-				Invoke("DeActivateCloud3",1f);
+				Invoke("DeActivateCloud6",1f);
 				
 			}
 			
@@ -98,7 +98,7 @@ public class ApplyCloud6 : MonoBehaviour {
 	/// <summary>
 	/// The tool stays visible at its resting spot here.
 	/// </summary>
-	void DeActivateCloud3()
+	void DeActivateCloud6()
 	{				
 		SendMessageUpwards("EnableNextItem","Sun6");
 	}

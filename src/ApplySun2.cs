@@ -83,16 +83,15 @@ public class ApplySun2 : MonoBehaviour {
 				Vector3 tempPosition = new Vector3(sunPlacementPosition.transform.position.x,sunPlacementPosition.transform.position.y,0f);
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,tempPosition,true);
 				EmitShineParticles.Instance.EmitTheParticles();
-				// The name string must match the method below; it is reused from the first sun
-				// step.
-				Invoke("DeActivateSun1",1f);
+				// The name string must match the method below.
+				Invoke("DeActivateSun2",1f);
 				
 			}
 			
 		}
 	}
 	
-	void DeActivateSun1()
+	void DeActivateSun2()
 	{
 		transform.parent.gameObject.SetActive(false);
 		// Exactly 3 bushes leads to a third round; exactly 2 goes to the flower stage; any other

@@ -88,14 +88,14 @@ public class ApplySun3 : MonoBehaviour {
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,tempPosition,true);
 				EmitShineParticles.Instance.EmitTheParticles();
 				// The 1 second delay lets the 0.7 second move finish.
-				Invoke("DeActivateSun1",1f);
+				Invoke("DeActivateSun3",1f);
 				
 			}
 			
 		}
 	}
 	
-	void DeActivateSun1()
+	void DeActivateSun3()
 	{
 		// Shows the flower stage sun before hiding this tool and unlocking the cloud.
 		sun4.SetActive(true);

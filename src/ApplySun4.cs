@@ -83,7 +83,7 @@ public class ApplySun4 : MonoBehaviour {
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,endPosition,true);
 
 				EmitShineParticles.Instance.EmitTheParticles();
-				Invoke("DeActivateSun1",1f);
+				Invoke("DeActivateSun4",1f);
 			}
 			
 		}
@@ -92,7 +92,7 @@ public class ApplySun4 : MonoBehaviour {
 	/// With one flower this ends the sun step; with two or more, sun5 takes over. With zero flowers
 	/// nothing happens.
 	/// </summary>
-	void DeActivateSun1(){
+	void DeActivateSun4(){
 		if(Singleton<GameManager>.Instance.numberOfFlowers==1){
 			SendMessageUpwards("EnableNextItem","Next");
 		}

@@ -82,12 +82,12 @@ public class ApplySun5 : MonoBehaviour {
 			    	Vector3 endPosition= new Vector3 (sunPlacementPosition.transform.position.x,sunPlacementPosition.transform.position.y,0);
 				TweenPosition.Begin(transform.parent.gameObject,0.7f,endPosition,true);
 					EmitShineParticles.Instance.EmitTheParticles();
-				Invoke("DeActivateSun1",1f);
+				Invoke("DeActivateSun5",1f);
 			}
 			
 		}
 	}
-	void DeActivateSun1(){
+	void DeActivateSun5(){
 		// Only exactly 2 ends the sun step and only exactly 3 hands over to sun6. Any other count
 		// leaves the step with nothing to follow.
 		if(Singleton<GameManager>.Instance.numberOfFlowers==2){

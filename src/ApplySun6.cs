@@ -81,7 +81,7 @@ public class ApplySun6 : MonoBehaviour {
 					Vector3 endPosition= new Vector3 (sunPlacementPosition.transform.position.x,sunPlacementPosition.transform.position.y,0);
 					TweenPosition.Begin(transform.parent.gameObject,0.7f,endPosition,true);
 					EmitShineParticles.Instance.EmitTheParticles();
-				Invoke("DeActivateSun1",1f);
+				Invoke("DeActivateSun6",1f);
 			}
 			
 		}
@@ -89,7 +89,7 @@ public class ApplySun6 : MonoBehaviour {
 	/// <summary>
 	/// Unlike the other suns, this does not check numberOfFlowers.
 	/// </summary>
-	void DeActivateSun1(){
+	void DeActivateSun6(){
 		nextButton.SetActive(true);
 
 	}
