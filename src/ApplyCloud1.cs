@@ -87,9 +87,9 @@ public class ApplyCloud1 : MonoBehaviour {
 				transform.parent.gameObject.GetComponent<UIDragObject> ().enabled = false;
 				transform.parent.gameObject.GetComponent<ToolController>().enabled = false;
 				
-				Vector3 pos = new Vector3(cloudPlacementPosition.transform.position.x,cloudPlacementPosition.transform.position.y,0);
+				Vector3 endPosition = new Vector3(cloudPlacementPosition.transform.position.x,cloudPlacementPosition.transform.position.y,0);
 				
-				TweenPosition.Begin(transform.parent.gameObject,0.7f,pos,true);
+				TweenPosition.Begin(transform.parent.gameObject,0.7f,endPosition,true);
 				
 				EmitShineParticles.Instance.EmitTheParticles();
 				

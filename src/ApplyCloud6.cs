@@ -83,8 +83,8 @@ public class ApplyCloud6 : MonoBehaviour {
 				gameObject.GetComponent<BoxCollider>().enabled = false;
 				transform.parent.gameObject.GetComponent<UIDragObject>().enabled = false;
 				transform.parent.gameObject.GetComponent<ToolController>().enabled = false;
-				Vector3 tempPosition = new Vector3(cloudPlacementPosition.transform.position.x,cloudPlacementPosition.transform.position.y,0f);
-				TweenPosition.Begin(transform.parent.gameObject,0.7f,tempPosition,true);
+				Vector3 endPosition = new Vector3(cloudPlacementPosition.transform.position.x,cloudPlacementPosition.transform.position.y,0f);
+				TweenPosition.Begin(transform.parent.gameObject,0.7f,endPosition,true);
 				EmitShineParticles.Instance.EmitTheParticles();
 				// The 1 second delay lets the 0.7 second move finish before the next item is
 				// enabled.

@@ -180,13 +180,13 @@ public class MakeOverPanel : BasePanel
     public void OnClickTableItem(string itemName)
     {
         Singleton<SoundManager>.Instance.PlayButton1Sound();
-        int sizesubscrollvview = int.Parse(itemName);
+        int itemIndex = int.Parse(itemName);
         for (int i = 0; i < subScrollViews.Length; i++)
         {
             subScrollViews[i].SetActive(false);
         }
         subscrollViewbg.SetActive(true);
-        subScrollViews[sizesubscrollvview].SetActive(true);
+        subScrollViews[itemIndex].SetActive(true);
     }
 
     public void fenceItemClicked(GameObject item)
